@@ -1,0 +1,20 @@
+using UnityEngine;
+using AppodealAds.Unity.Api;
+
+public class AdsScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+		// Shows an interstitial only if one is already cached.
+		if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
+		{
+			Appodeal.show(Appodeal.INTERSTITIAL);
+		}
+
+	}
+	
+	public void ShowInterstitial(){
+		
+	}
+}
