@@ -6,15 +6,16 @@ public class AdsScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Shows an interstitial only if one is already cached.
-		if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
-		{
-			Appodeal.show(Appodeal.INTERSTITIAL);
-		}
+		ShowInterstitial();
 
 	}
 	
 	public void ShowInterstitial(){
 		
+		// Shows an interstitial only if one is already cached.
+		if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
+		{
+			Appodeal.show(Appodeal.INTERSTITIAL);
+		}
 	}
 }

@@ -79,6 +79,7 @@ public class MenuScript : MonoBehaviour {
 		
 	    if(Input.GetKeyDown(KeyCode.Escape))
 	    {
+			exitDialogue.SetActive(true);
 	    }
 }
 

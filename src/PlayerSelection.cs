@@ -187,9 +187,9 @@ public class PlayerSelection : MonoBehaviour {
 
         coinsText.text = string.Empty + GameData.LoadCoin();
 
-        // Saves whichever vehicle is shown, including one not yet owned, and PlayerSpawner spawns
-        // that index.
-        GameData.SaveSelectedPlayerPref(SelectCount);
+        // Saves the shown vehicle only once it is owned, since PlayerSpawner spawns that index.
+        if (GameData.LoadPlayerPrefs(SelectCount+1) == 1)
+            GameData.SaveSelectedPlayerPref(SelectCount);
     }
 
 }
