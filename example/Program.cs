@@ -26,6 +26,13 @@ public static class Program
         Scenes.Run(0.2f);
         MenuScript menu = Object.FindObjectOfType<MenuScript>();
         Say($"Main menu, first launch: vehicle 1 owned = {GameData.LoadPlayerPrefs(1) == 1}, label \"{menu.currentCoins.text}\"");
+        GameData.SaveCoin(40);
+        Engine.Press(KeyCode.R);
+        Scenes.Run(0.1f);
+        Say($"R: progress erased, {Coins}, vehicle 1 owned = {GameData.LoadPlayerPrefs(1) == 1}");
+        Scenes.Open("MainMenu");
+        menu = Object.FindObjectOfType<MenuScript>();
+        Say($"Main menu reopened, a first launch again: vehicle 1 owned = {GameData.LoadPlayerPrefs(1) == 1}");
 
         AppodealUniversal rewards = Object.FindObjectOfType<AppodealUniversal>();
         rewards.OnGoReward(1);
@@ -88,7 +95,9 @@ public static class Program
         car.transform.position = drop.transform.position;
         int before = GameData.LoadCoin();
         Scenes.Run(4);
-        Say($"Dropped: passenger {drop.spawnedPassenger.name} walks out to {drop.spawnedPassenger.transform.position}; paid {GameData.LoadCoin() - before} of {drop.spawnedPassenger.GetComponent<PassengerProperty>().reward} after {Timer.Instance.timerText[0].text}");
+        int paid = GameData.LoadCoin() - before;
+        bool complete = GameState.Instance.levelCompletePanel.activeSelf;
+        Say($"Dropped: passenger {drop.spawnedPassenger.name} walks out to {drop.spawnedPassenger.transform.position}; paid {paid} of {drop.spawnedPassenger.GetComponent<PassengerProperty>().reward} after {Timer.Instance.timerText[0].text}");
         Say($"Result: level complete {GameState.Instance.levelCompletePanel.activeSelf}, game over {GameState.Instance.gameOverPanel.activeSelf}");
 
         GetVariables gauges = Object.FindObjectOfType<GetVariables>();
@@ -119,10 +128,6 @@ public static class Program
         Object.FindObjectOfType<LevelSelection>().SelectionBtn("left");
         Object.FindObjectOfType<LevelSelection>().OnBtnLevel();
         Say($"Level 1 button: loaded \"{(Scenes.Await("Gameplay1") ? Scene : "nothing")}\", tutorial shown again = {Scenes.Get("TutorialCanvas").activeSelf}");
-
-        Scenes.Open("MainMenu");
-        Engine.Press(KeyCode.R);
-        Scenes.Run(0.1f);
-        Say($"R: progress erased, {Coins}");
+        Say($"Run over: level complete = {complete}, {paid} coins paid for the ride, {Coins} saved");
     }
 }
