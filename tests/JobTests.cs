@@ -204,7 +204,7 @@ public class JobTests
     [Theory]
     [InlineData("left", "Gameplay1")]
     [InlineData("right", "Gameplay2")]
-    public void LevelSelection_(string direction, string scene)
+    public void LevelSelectionLoadsTheLevelsScene(string direction, string scene)
     {
         Scenes.Open("Level_Menu");
         LevelSelection levels = Find<LevelSelection>();
