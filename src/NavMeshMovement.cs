@@ -13,7 +13,9 @@ public class NavMeshMovement : MonoBehaviour {
 
 	void Update () {
 
-		if (target == null || GetComponent<NavMeshAgent>().remainingDistance > GetComponent<NavMeshAgent>().stoppingDistance) return;
+		NavMeshAgent agent = GetComponent<NavMeshAgent>();
+
+		if (target == null || agent.remainingDistance > agent.stoppingDistance) return;
 
 		target = null;
 
