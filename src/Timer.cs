@@ -34,7 +34,7 @@ public class Timer : GenericSingletonClass<Timer>
 
 		// For example, 125.4 s gives minutes "02" and seconds "05".
 		string minutes = ((int)currentTime / 60).ToString("00");
-		string seconds = (currentTime % 60).ToString("00"); //Use ToString("00.00") for decimals...
+		string seconds = ((int)currentTime % 60).ToString("00"); //Whole seconds, cut and not rounded, so 59.6 never shows as 60
 
 		currentTimeText = minutes + ":" + seconds;
 		

@@ -347,7 +347,7 @@ public class JobTests
         Assert.Equal((int)(200 * (100 - used) / 100), GameData.LoadCoin());
         Assert.True(GameState.Instance.levelCompletePanel.activeSelf);
         Assert.False(GameState.Instance.gameOverPanel.activeSelf);
-        Assert.Equal("00:0" + (int)Math.Round(Timer.Instance.currentTime, MidpointRounding.AwayFromZero), Timer.Instance.timerText[0].text);
+        Assert.Equal("00:0" + (int)Timer.Instance.currentTime, Timer.Instance.timerText[0].text);
     }
 
     [Theory]
