@@ -85,6 +85,6 @@ public class LevelSelection : MonoBehaviour
     }
     public void OnLoading()
     {
-        loading.gameObject.SetActive(true);
+        loading.SetActive(true);
     }
 }

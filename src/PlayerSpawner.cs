@@ -15,7 +15,7 @@ public class PlayerSpawner : MonoBehaviour {
         // The saved index must be within players, or the lookup throws.
         int selectedplayer = GameData.LoadSelectedPlayerPrefs();
 
-        GameObject spawnedCar =Instantiate(players[selectedplayer], spawnReferencePoint.transform.position,
+        Instantiate(players[selectedplayer], spawnReferencePoint.transform.position,
 			spawnReferencePoint.transform.rotation);
 
         Debug.Log("SelectedPlayer" + selectedplayer);

@@ -53,7 +53,7 @@ public class Timer : GenericSingletonClass<Timer>
 
 		for (int i = 0; i < timerText.Length; i++)
 		{
-			timerText[i].text = (string.Empty+currentTimeText);
+			timerText[i].text = currentTimeText;
 		}
 		
 		countTime = false;
