@@ -92,14 +92,14 @@ public class RandomPointSelection : GenericSingletonClass<RandomPointSelection>
 		// Re-rolls until the point differs from the current one and is at least minSpawnDistance
 		// away, so some point must meet that distance.
 		int randomChild = Random.Range(0,randomPoints.Length);
-		GameObject choosenPoint = randomPoints[randomChild];
+		GameObject chosenPoint = randomPoints[randomChild];
 
-		float distance = CalculateDistance(currentDestinationPoint.transform,choosenPoint.transform);
-		if( choosenPoint == currentDestinationPoint|| distance < minSpawnDistance)
+		float distance = CalculateDistance(currentDestinationPoint.transform,chosenPoint.transform);
+		if( chosenPoint == currentDestinationPoint|| distance < minSpawnDistance)
         	{
             		SelectRandomPoint();
         	}else{
-            		currentDestinationPoint = choosenPoint;
+            		currentDestinationPoint = chosenPoint;
 
 			// Stores the straight-line distance of the accepted point.
 			spawnedpointDistance = distance;
