@@ -1,5 +1,5 @@
-// The start: plays one run through every job on the game's own classes, clicking buttons by calling
-// the methods they call; Scenes does the engine's part. Prints one line a step.
+// The start: plays one run through every part of the game on its own classes, clicking buttons by
+// calling the methods they call; Scenes does the engine's part. Prints one line a step.
 using AppodealAds.Unity.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;

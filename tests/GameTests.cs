@@ -7,11 +7,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, started where the engine or a button starts it, then the
-// rules the jobs rest on. Each starts from clean PlayerPrefs and opens its own scene.
-public class JobTests
+// One test for each thing the player can do, started where the engine or a button starts it, then
+// the rules those rest on. Each starts from clean PlayerPrefs and opens its own scene.
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         Appodeal.shown.Clear();
