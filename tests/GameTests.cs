@@ -232,7 +232,7 @@ public class GameTests
         if (key != "") PlayerPrefs.SetString(key, next);
         Scenes.Open(scene);
         UnityEngine.UI.Image bar = Scenes.Get("LoadingBar").GetComponent<UnityEngine.UI.Image>();
-        Scenes.Run(0.3f);
+        Scenes.Run(0.4f); // A frame past LoadGameScene's 0.3 s wait, which added-up frame times may miss
         Assert.True(bar.fillAmount > 0);
         Assert.True(Scenes.Await(next));
     }
