@@ -15,7 +15,7 @@ public static class Program
     {
         Scenes.Open(scene);
         Image bar = Scenes.Get("LoadingBar").GetComponent<Image>();
-        Scenes.Run(0.3f);
+        Scenes.Run(0.4f); // A frame past LoadGameScene's 0.3 s wait, which added-up frame times may miss
         float fill = bar.fillAmount;
         Say($"{scene}: bar at {fill:F2}, then loaded \"{(Scenes.Await(next) ? Scene : "nothing")}\"");
     }
